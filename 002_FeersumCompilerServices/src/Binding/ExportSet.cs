@@ -1,0 +1,329 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using Microsoft.FSharp.Core;
+
+namespace Feersum.CompilerServices.Binding;
+
+/// <summary>
+/// Closed set of two cases, Plain and Renamed. Every method here treats anything that is not Plain
+/// as Renamed, so a third subclass would break the casts in the comparison, equality and hashing
+/// code.
+/// </summary>
+[Serializable]
+[DebuggerDisplay("{__DebugDisplay(),nq}")]
+public abstract class ExportSet : IEquatable<ExportSet>, IStructuralEquatable, IComparable<ExportSet>, IComparable, IStructuralComparable
+{
+    /// <summary>
+    /// The internal constructor keeps code outside this assembly from deriving new cases.
+    /// </summary>
+    internal ExportSet()
+    {
+    }
+
+    [Serializable]
+    [DebuggerTypeProxy(typeof(PlainDebugView))]
+    [DebuggerDisplay("{__DebugDisplay(),nq}")]
+    public class Plain : ExportSet
+    {
+        internal readonly string item;
+
+        internal Plain(string item)
+        {
+            this.item = item;
+        }
+
+        public string Item { get { return item; } }
+    }
+
+    public static ExportSet NewPlain(string item)
+    {
+        return new Plain(item);
+    }
+
+    public bool IsPlain { get { return this is Plain; } }
+
+    [Serializable]
+    [DebuggerTypeProxy(typeof(RenamedDebugView))]
+    [DebuggerDisplay("{__DebugDisplay(),nq}")]
+    public class Renamed : ExportSet
+    {
+        internal readonly SymbolRename item;
+
+        internal Renamed(SymbolRename item)
+        {
+            this.item = item;
+        }
+
+        public SymbolRename Item { get { return item; } }
+    }
+
+    public static ExportSet NewRenamed(SymbolRename item)
+    {
+        return new Renamed(item);
+    }
+
+    public bool IsRenamed { get { return this is Renamed; } }
+
+    /// <summary>
+    /// Plain is 0 and Renamed is 1. Ordering depends on these values, so changing them reorders
+    /// sorted export lists.
+    /// </summary>
+    public int Tag
+    {
+        get
+        {
+            return this is Renamed ? 1 : 0;
+        }
+    }
+
+    [DebuggerNonUserCode]
+    internal object __DebugDisplay()
+    {
+        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ExportSet, string>>(
+            new PrintfFormat<FSharpFunc<ExportSet, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
+    }
+
+    public override string ToString()
+    {
+        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ExportSet, string>>(
+            new PrintfFormat<FSharpFunc<ExportSet, string>, Unit, string, string, ExportSet>("%+A")).Invoke(this);
+    }
+
+    /// <summary>
+    /// Orders by case first, so every Plain entry sorts before every Renamed entry. Two Plain
+    /// entries compare their names ordinally, which is culture-independent and matches the ordinal
+    /// string.Equals used for equality.
+    /// </summary>
+    public int CompareTo(ExportSet obj)
+    {
+        if (this != null)
+        {
+            if (obj != null)
+            {
+                int num = Tag;
+                int num2 = obj.Tag;
+                if (num == num2)
+                {
+                    if (this is Plain)
+                    {
+                        Plain plain = (Plain)this;
+                        Plain plain2 = (Plain)(object)obj;
+                        IComparer genericComparer = LanguagePrimitives.GenericComparer;
+                        return string.CompareOrdinal(plain.item, plain2.item);
+                    }
+
+                    Renamed renamed = (Renamed)this;
+                    Renamed renamed2 = (Renamed)(object)obj;
+                    IComparer genericComparer2 = LanguagePrimitives.GenericComparer;
+                    SymbolRename item = renamed.item;
+                    SymbolRename item2 = renamed2.item;
+                    return item.CompareTo(item2, genericComparer2);
+                }
+
+                // The tags are 0 or 1, so this is always -1 or 1 and cannot overflow.
+                return num - num2;
+            }
+
+            // A non-null entry sorts after null.
+            return 1;
+        }
+
+        if (obj != null)
+        {
+            return -1;
+        }
+
+        return 0;
+    }
+
+    /// <summary>
+    /// A non-null argument that is not an ExportSet throws InvalidCastException rather than
+    /// returning a result.
+    /// </summary>
+    public int CompareTo(object obj)
+    {
+        return CompareTo((ExportSet)obj);
+    }
+
+    /// <summary>
+    /// Same ordering as CompareTo(ExportSet), except that Renamed entries use the supplied
+    /// comparer.
+    /// </summary>
+    public int CompareTo(object obj, IComparer comp)
+    {
+        ExportSet exportSet = (ExportSet)obj;
+        if (this != null)
+        {
+            if ((ExportSet)obj != null)
+            {
+                int num = Tag;
+                int num2 = exportSet.Tag;
+                if (num == num2)
+                {
+                    if (this is Plain)
+                    {
+                        Plain plain = (Plain)this;
+                        Plain plain2 = (Plain)(object)exportSet;
+                        return string.CompareOrdinal(plain.item, plain2.item);
+                    }
+
+                    Renamed renamed = (Renamed)this;
+                    Renamed renamed2 = (Renamed)(object)exportSet;
+                    SymbolRename item = renamed.item;
+                    SymbolRename item2 = renamed2.item;
+                    return item.CompareTo(item2, comp);
+                }
+
+                return num - num2;
+            }
+
+            return 1;
+        }
+
+        if ((ExportSet)obj != null)
+        {
+            return -1;
+        }
+
+        return 0;
+    }
+
+    /// <summary>
+    /// Mixes the case tag into the hash. The tag term is (0 &lt;&lt; 6) + (0 &gt;&gt; 2) = 0 for
+    /// Plain and (1 &lt;&lt; 6) + (1 &gt;&gt; 2) = 64 for Renamed. Plain hashes come from
+    /// string.GetHashCode, which on .NET varies between processes, so these hashes should not be
+    /// persisted.
+    /// </summary>
+    public int GetHashCode(IEqualityComparer comp)
+    {
+        if (this != null)
+        {
+            int num = 0;
+            if (this is Plain)
+            {
+                Plain plain = (Plain)this;
+                string obj = plain.item;
+                int num2 = (num << 6) + (num >> 2);
+
+                return ((-1640531527 + ((obj != null) ? (obj?.GetHashCode() ?? 0) : 0)) + num2);
+            }
+
+            Renamed renamed = (Renamed)this;
+            num = 1;
+            SymbolRename item = renamed.item;
+
+            return (-1640531527 + (item.GetHashCode(comp) + ((num << 6) + (num >> 2))));
+        }
+
+        return 0;
+    }
+
+    /// <summary>
+    /// Sealed so that hashing stays consistent with the sealed Equals.
+    /// </summary>
+    public sealed override int GetHashCode()
+    {
+        return GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+    }
+
+    public bool Equals(object obj, IEqualityComparer comp)
+    {
+        if (this != null)
+        {
+            // Values of any other type are never equal, whatever comparer is passed.
+            if (!(obj is ExportSet other))
+            {
+                return false;
+            }
+
+            int num = Tag;
+            int num2 = other.Tag;
+            if (num == num2)
+            {
+                if (this is Plain)
+                {
+                    Plain plain = (Plain)this;
+                    Plain other2 = (Plain)(object)other;
+                    return string.Equals(plain.item, other2.item);
+                }
+
+                Renamed renamed = (Renamed)this;
+                Renamed renamed2 = (Renamed)(object)other;
+                SymbolRename item = renamed.item;
+                SymbolRename item2 = renamed2.item;
+                return item.Equals(item2, comp);
+            }
+
+            return false;
+        }
+
+        return obj == null;
+    }
+
+    public bool Equals(ExportSet obj)
+    {
+        if (this != null)
+        {
+            if (obj != null)
+            {
+                int num = Tag;
+                int num2 = obj.Tag;
+                if (num == num2)
+                {
+                    if (this is Plain)
+                    {
+                        Plain plain = (Plain)this;
+                        Plain plain2 = (Plain)(object)obj;
+                        return string.Equals(plain.item, plain2.item);
+                    }
+
+                    Renamed renamed = (Renamed)this;
+                    Renamed renamed2 = (Renamed)(object)obj;
+                    return renamed.item.Equals(renamed2.item);
+                }
+
+                return false;
+            }
+
+            return false;
+        }
+
+        return obj == null;
+    }
+
+    /// <summary>
+    /// A non-ExportSet argument becomes null here, and null never equals a non-null entry.
+    /// </summary>
+    public sealed override bool Equals(object obj)
+    {
+        return Equals(obj as ExportSet);
+    }
+
+    internal class PlainDebugView
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal Plain _obj;
+
+        public PlainDebugView(Plain obj)
+        {
+            _obj = obj;
+        }
+
+        public string Item { get { return _obj.item; } }
+    }
+
+    internal class RenamedDebugView
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal Renamed _obj;
+
+        public RenamedDebugView(Renamed obj)
+        {
+            _obj = obj;
+        }
+
+        public SymbolRename Item { get { return _obj.item; } }
+    }
+}
