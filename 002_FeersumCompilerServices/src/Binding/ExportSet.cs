@@ -13,6 +13,7 @@ namespace Feersum.CompilerServices.Binding;
 /// </summary>
 [Serializable]
 [DebuggerDisplay("{__DebugDisplay(),nq}")]
+[CompilationMapping(SourceConstructFlags.SumType)]
 public abstract class ExportSet : IEquatable<ExportSet>, IStructuralEquatable, IComparable<ExportSet>, IComparable, IStructuralComparable
 {
     /// <summary>
@@ -34,9 +35,11 @@ public abstract class ExportSet : IEquatable<ExportSet>, IStructuralEquatable, I
             this.item = item;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0, 0)]
         public string Item { get { return item; } }
     }
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
     public static ExportSet NewPlain(string item)
     {
         return new Plain(item);
@@ -56,9 +59,11 @@ public abstract class ExportSet : IEquatable<ExportSet>, IStructuralEquatable, I
             this.item = item;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
         public SymbolRename Item { get { return item; } }
     }
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
     public static ExportSet NewRenamed(SymbolRename item)
     {
         return new Renamed(item);

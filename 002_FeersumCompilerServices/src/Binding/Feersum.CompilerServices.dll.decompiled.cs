@@ -440,13 +440,13 @@ namespace Feersum.CompilerServices.Binding
         [SpecialName]
         internal object __DebugDisplay()
         {
-            return PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<MacroPattern, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
+            return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<MacroPattern, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
         }
 
         public override string ToString()
         {
             // Prints the whole pattern structurally with %A, including nested lists and constants.
-            return PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<MacroPattern, string>, Unit, string, string, MacroPattern>("%+A")).Invoke(this);
+            return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<MacroPattern, string>, Unit, string, string, MacroPattern>("%+A")).Invoke(this);
         }
 
         /// <summary>
