@@ -94,6 +94,7 @@ namespace Feersum.Tests
         {
             object list = List(false, 2.0, "two", List(1.0));
             Assert.Equal(3, Items(Call(ListLibrary.memv, 2.0, list)).Length);
+            Assert.Equal(false, Call(ListLibrary.memv, -0.0, List(0.0)));
             Assert.Equal(false, Call(ListLibrary.memq, 2.0, list));
             Assert.Equal(4, Items(Call(ListLibrary.memq, false, list)).Length);
             Assert.Single(Items(Call(ListLibrary.member, List(1.0), list)));

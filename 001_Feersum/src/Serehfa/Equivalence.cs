@@ -1,3 +1,5 @@
+using System;
+
 namespace Serehfa
 {
     /// <summary>
@@ -21,11 +23,12 @@ namespace Serehfa
         }
 
         /// <summary>
-        /// Also numbers or characters of the same value.
+        /// Also numbers or characters of the same value. Numbers match bit for bit, so 0.0 and -0.0
+        /// differ, as Scheme's eqv? has them.
         /// </summary>
         private static bool IsEquiv(object left, object right)
         {
-            return IsEq(left, right) || ((left is double || left is char) && left.Equals(right));
+            return IsEq(left, right) || (left is double l && right is double r && BitConverter.DoubleToInt64Bits(l) == BitConverter.DoubleToInt64Bits(r)) || (left is char && left.Equals(right));
         }
 
         /// <summary>
