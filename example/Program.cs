@@ -8,7 +8,7 @@ using Firethorn.Red;
 using Microsoft.FSharp.Collections;
 using Serehfa;
 
-// 001_Feersum: the host that loads (feersum core lists) registers its exports, then calls them.
+// Feersum: the host that loads (feersum core lists) registers its exports, then calls them.
 ListLibrary.RegisterExports();
 object numbers = List(1.0, 2.0, 3.0);
 object words = List("one", "two");
@@ -18,7 +18,7 @@ Console.WriteLine("(reverse '(1 2 3)) => " + Show(Call(ListLibrary.reverse, numb
 Console.WriteLine("(member \"two\" '(\"one\" \"two\")) => " + Show(Call(ListLibrary.member, "two", words)));
 Console.WriteLine("(assoc \"two\" '((\"one\" . 1) (\"two\" . 2))) => " + Show(Call(ListLibrary.assoc, "two", table)));
 
-// 002_FeersumCompilerServices: a library definition, printed.
+// Feersum.CompilerServices: a library definition, printed.
 var definition = new LibraryDefinition(
     ListModule.OfSeq(new[] { "example", "lib" }),
     ListModule.OfSeq(new[] {
@@ -32,7 +32,7 @@ var definition = new LibraryDefinition(
     }));
 Console.WriteLine(definition);
 
-// 003_FirethornRed: the events of walking a node of two tokens.
+// Firethorn: the events of walking a node of two tokens.
 var open = new SyntaxToken("(");
 var close = new SyntaxToken(")");
 var node = new SyntaxNode(open, close);
