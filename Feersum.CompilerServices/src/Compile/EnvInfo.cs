@@ -97,7 +97,7 @@ namespace Feersum.CompilerServices.Compile
 
         [Serializable]
         [System.Runtime.CompilerServices.SpecialName]
-        [System.Diagnostics.DebuggerTypeProxy(typeof(EnvInfo.cs))]
+        [System.Diagnostics.DebuggerTypeProxy(typeof(EnvInfo.StandardDebugTypeProxy))]
         [System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
         public class Standard : EnvInfo
         {
@@ -133,7 +133,7 @@ namespace Feersum.CompilerServices.Compile
 
         [Serializable]
         [System.Runtime.CompilerServices.SpecialName]
-        [System.Diagnostics.DebuggerTypeProxy(typeof(EnvInfo.ct))]
+        [System.Diagnostics.DebuggerTypeProxy(typeof(EnvInfo.LinkDebugTypeProxy))]
         [System.Diagnostics.DebuggerDisplay("{__DebugDisplay(),nq}")]
         public class Link : EnvInfo
         {
@@ -154,12 +154,12 @@ namespace Feersum.CompilerServices.Compile
         /// itself.
         /// </summary>
         [System.Runtime.CompilerServices.SpecialName]
-        internal class cs
+        internal class StandardDebugTypeProxy
         {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             internal EnvInfo.Standard _obj;
 
-            public cs(EnvInfo.Standard obj)
+            public StandardDebugTypeProxy(EnvInfo.Standard obj)
             {
                 _obj = obj;
             }
@@ -175,12 +175,12 @@ namespace Feersum.CompilerServices.Compile
         }
 
         [System.Runtime.CompilerServices.SpecialName]
-        internal class ct
+        internal class LinkDebugTypeProxy
         {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             internal EnvInfo.Link _obj;
 
-            public ct(EnvInfo.Link obj)
+            public LinkDebugTypeProxy(EnvInfo.Link obj)
             {
                 _obj = obj;
             }
