@@ -6,8 +6,6 @@ namespace Feersum.Core {
         /// Returns the shared Undefined.Instance value.
         /// </summary>
         public static object GetUndefined() {
-            _ = Undefined.Instance;
-            _ = Undefined.Instance;
             return Undefined.Instance;
         }
 
