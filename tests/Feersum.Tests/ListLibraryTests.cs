@@ -127,29 +127,29 @@ namespace Feersum.Tests
         public void EnvironmentClosuresJoinReverseAndSearch()
         {
             var join = new Environment(null, 3);
-            join.slots[0] = new Func<object[], object>(join.g);
-            join.slots[1] = new Func<object[], object>(join.i);
-            join.slots[2] = new Func<object[], object>(join.l);
+            join.slots[0] = new Func<object[], object>(join.AppendStepArgs);
+            join.slots[1] = new Func<object[], object>(join.AccumulateStepArgs);
+            join.slots[2] = new Func<object[], object>(join.JoinListsArgs);
             object last = List(4.0);
-            object joined = join.l(new[] { List(List(1.0, 2.0), List(3.0), last) });
+            object joined = join.JoinListsArgs(new[] { List(List(1.0, 2.0), List(3.0), last) });
             Assert.Equal(new object[] { 1.0, 2.0, 3.0, 4.0 }, Items(joined));
             Assert.Same(last, ((ConsPair)((ConsPair)((ConsPair)joined).Cdr).Cdr).Cdr);
 
             var reverse = new Environment(null, 1);
-            reverse.slots[0] = new Func<object[], object>(reverse.n);
-            Assert.Equal(new object[] { 3.0, 2.0, 1.0 }, Items(reverse.n(new[] { List(1.0, 2.0, 3.0), null })));
+            reverse.slots[0] = new Func<object[], object>(reverse.ReverseStepArgs);
+            Assert.Equal(new object[] { 3.0, 2.0, 1.0 }, Items(reverse.ReverseStepArgs(new[] { List(1.0, 2.0, 3.0), null })));
 
             var equal = new Func<object[], object>(Equivalence.Equal);
             var member = new Environment(null, 1);
-            member.slots[0] = new Func<object[], object>(member.p);
-            Assert.Equal(new object[] { "b", "c" }, Items(member.p(new[] { "b", List("a", "b", "c"), equal })));
-            Assert.Equal(false, member.p(new[] { "d", List("a", "b", "c"), equal }));
+            member.slots[0] = new Func<object[], object>(member.MemberStepArgs);
+            Assert.Equal(new object[] { "b", "c" }, Items(member.MemberStepArgs(new[] { "b", List("a", "b", "c"), equal })));
+            Assert.Equal(false, member.MemberStepArgs(new[] { "d", List("a", "b", "c"), equal }));
 
             var assoc = new Environment(null, 1);
-            assoc.slots[0] = new Func<object[], object>(assoc.r);
+            assoc.slots[0] = new Func<object[], object>(assoc.AssocStepArgs);
             var entry = new ConsPair("b", 2.0);
-            Assert.Same(entry, assoc.r(new[] { "b", List(new ConsPair("a", 1.0), entry), equal }));
-            Assert.Equal(false, assoc.r(new[] { "c", List(entry), equal }));
+            Assert.Same(entry, assoc.AssocStepArgs(new[] { "b", List(new ConsPair("a", 1.0), entry), equal }));
+            Assert.Equal(false, assoc.AssocStepArgs(new[] { "c", List(entry), equal }));
         }
 
         [Fact]
@@ -158,9 +158,9 @@ namespace Feersum.Tests
             Assert.Throws<Exception>(() => Call(ListLibrary.ListRef, List(1.0), 1.0));
             Assert.Throws<Exception>(() => Call(ListLibrary.ListTail, null, 1.0));
             Assert.Equal("Expected exactly 1 arguments", Assert.Throws<Exception>(() => Call(ListLibrary.reverse)).Message);
-            Assert.Equal("Expected exactly 3 arguments", Assert.Throws<Exception>(() => new Environment(null, 0).p(new object[2])).Message);
+            Assert.Equal("Expected exactly 3 arguments", Assert.Throws<Exception>(() => new Environment(null, 0).MemberStepArgs(new object[2])).Message);
             Assert.Equal("Target is not a function and can't be applied", Assert.Throws<Exception>(() => Call(ListLibrary.member, 1.0, List(1.0), 5.0)).Message);
-            Assert.Equal("Target is not a function and can't be applied", Assert.Throws<Exception>(() => new Environment(null, 1).n(new[] { List(1.0), null })).Message);
+            Assert.Equal("Target is not a function and can't be applied", Assert.Throws<Exception>(() => new Environment(null, 1).ReverseStepArgs(new[] { List(1.0), null })).Message);
         }
     }
 }
