@@ -82,12 +82,12 @@ public static class ListLibrary
         AppendHelpers helpers = new AppendHelpers();
         helpers.AppendStepFunc = new Func<Object[], Object>(helpers.AppendStepArgs);
         helpers.AccumulateStepFunc = new Func<Object[], Object>(helpers.AccumulateStepArgs);
-        helpers.LastElementFunc = new Func<Object[], Object>(helpers.LastElementArgs);
-        // The delegates are wired before this test because LastElement and the step helpers
+        helpers.JoinListsFunc = new Func<Object[], Object>(helpers.JoinListsArgs);
+        // The delegates are wired before this test because JoinLists and the step helpers
         // recurse only through these fields.
         if (IsFalse(Serehfa.Lists.NullCheck(new Object[] {lists})))
         {
-            return AsFunction(helpers.LastElementFunc)(new Object[] {lists});
+            return AsFunction(helpers.JoinListsFunc)(new Object[] {lists});
         }
 
         return null;
@@ -460,7 +460,7 @@ public static class ListLibrary
 
                 public Object AccumulateStepFunc;
 
-                public Object LastElementFunc;
+                public Object JoinListsFunc;
         public AppendHelpers ()
         {
         }
@@ -527,14 +527,14 @@ public static class ListLibrary
         /// built right to left, so (a b c) becomes a joined onto the result of b joined with c, and
         /// c is never copied. The recursion depth grows with the number of lists.
         /// </summary>
-        public Object LastElement (Object lists)
+        public Object JoinLists (Object lists)
         {
             if (IsFalse(Serehfa.Lists.NullCheck(new Object[] {Serehfa.Lists.Cdr(new Object[] {lists})})))
             {
                 return AsFunction(AccumulateStepFunc)(new Object[] {
                     Serehfa.Lists.Car(new Object[] {lists}),
                     null,
-                    AsFunction(LastElementFunc)(new Object[] {Serehfa.Lists.Cdr(new Object[] {lists})})});
+                    AsFunction(JoinListsFunc)(new Object[] {Serehfa.Lists.Cdr(new Object[] {lists})})});
             }
 
             return Serehfa.Lists.Car(new Object[] {lists});
@@ -542,14 +542,14 @@ public static class ListLibrary
 
         [DebuggerNonUserCode()]
         [DebuggerStepThrough()]
-        public Object LastElementArgs (Object[] args)
+        public Object JoinListsArgs (Object[] args)
         {
             if (args.Length!=1)
             {
                 throw new Exception("Expected exactly 1 arguments");
             }
 
-            return LastElement(args[0]);
+            return JoinLists(args[0]);
         }
     }
 
@@ -640,8 +640,7 @@ public static class ListLibrary
             if (IsFalse(Serehfa.Lists.NullCheck(new Object[] {lst})))
             {
                 Object entry = Serehfa.Lists.Car(new Object[] {lst});
-                Func<Object[], Object> compare = AsFunction(cmp);
-                if (IsFalse(compare(new Object[] {Serehfa.Lists.Car(new Object[] {entry}), obj})))
+                if (IsFalse(AsFunction(cmp)(new Object[] {Serehfa.Lists.Car(new Object[] {entry}), obj})))
                 {
                     return AsFunction(AssocStepFunc)(new Object[] {obj, Serehfa.Lists.Cdr(new Object[] {lst}), cmp});
                 }
