@@ -91,7 +91,7 @@ public class ImportSet : IEquatable<ImportSet>, IStructuralEquatable, IComparabl
         // When the cases differ, tag1 - tag2 orders them by declaration. Tags are 0 to 5, so the
         // subtraction cannot overflow. When the cases match, field comparison is delegated to the
         // structural overload.
-        return tag1 == tag2 ? CompareTo((object) obj, LanguagePrimitives.GenericComparer) : tag1 - tag2;
+        return tag1 == tag2 ? CompareTo(obj, LanguagePrimitives.GenericComparer) : tag1 - tag2;
       }
       return 1;    //gt
     } else {
@@ -108,7 +108,7 @@ public class ImportSet : IEquatable<ImportSet>, IStructuralEquatable, IComparabl
     // while null passes through and sorts below this instance.
     ImportSet impl = (ImportSet) obj;
     if (this != null) {
-      if ((ImportSet) obj != null) {
+      if (impl != null) {
         int tag1 = _tag;
         int tag2 = impl._tag;
         if (tag1 == tag2) {
@@ -118,49 +118,31 @@ public class ImportSet : IEquatable<ImportSet>, IStructuralEquatable, IComparabl
             case 0:
               ImportSet.Plain plainSelf = (ImportSet.Plain) this;
               ImportSet.Plain plainImpl = (ImportSet.Plain) impl;
-              FSharpList<string> i051 = plainSelf.item;
-              FSharpList<string> i052 = plainImpl.item;
-              return i051.CompareTo((object) i052, comp);
+              return plainSelf.item.CompareTo(plainImpl.item, comp);
             case 1:
               ImportSet.Only onlySelf = (ImportSet.Only) this;
               ImportSet.Only onlyImpl = (ImportSet.Only) impl;
-              int i1;
-              ImportSet i11 = onlySelf.item1;
-              ImportSet i12 = onlyImpl.item1;
 
               // Ordering is lexicographic: the inner set decides first, and the list is compared
               // only when the inner sets tie. item1 is called directly, so it must not be null.
-              i1 = i11.CompareTo((object) i12, comp);
-              if (i1 < 0) return i1;
-              else if (i1 > 0) return i1;
+              int order = onlySelf.item1.CompareTo(onlyImpl.item1, comp);
+              if (order != 0) return order;
 
-              i051 = onlySelf.item2;
-              i052 = onlyImpl.item2;
-              return i051.CompareTo((object) i052, comp);
+              return onlySelf.item2.CompareTo(onlyImpl.item2, comp);
             case 2:
               ImportSet.Except exceptSelf = (ImportSet.Except) this;
               ImportSet.Except exceptImpl = (ImportSet.Except) impl;
 
-              i11 = exceptSelf.item1;
-              i12 = exceptImpl.item1;
+              order = exceptSelf.item1.CompareTo(exceptImpl.item1, comp);
+              if (order != 0) return order;
 
-              i1 = i11.CompareTo((object) i12, comp);
-              if (i1 < 0) return i1;
-              else if (i1 > 0) return i1;
-
-              i051 = exceptSelf.item2;
-              i052 = exceptImpl.item2;
-              return i051.CompareTo((object) i052, comp);
+              return exceptSelf.item2.CompareTo(exceptImpl.item2, comp);
             case 3:
               ImportSet.Prefix prefixSelf = (ImportSet.Prefix) this;
               ImportSet.Prefix prefixImpl = (ImportSet.Prefix) impl;
 
-              i11 = prefixSelf.item1;
-              i12 = prefixImpl.item1;
-
-              i1 = i11.CompareTo((object) i12, comp);
-              if (i1 < 0) return i1;
-              else if (i1 > 0) return i1;
+              order = prefixSelf.item1.CompareTo(prefixImpl.item1, comp);
+              if (order != 0) return order;
 
               // Prefixes compare ordinally, independent of culture. This matches the ordinal
               // string.Equals used for equality, so CompareTo returns 0 exactly when Equals is
@@ -170,16 +152,10 @@ public class ImportSet : IEquatable<ImportSet>, IStructuralEquatable, IComparabl
               ImportSet.Renamed renamedSelf = (ImportSet.Renamed) this;
               ImportSet.Renamed renamedImpl = (ImportSet.Renamed) impl;
 
-              i11 = renamedSelf.item1;
-              i12 = renamedImpl.item1;
+              order = renamedSelf.item1.CompareTo(renamedImpl.item1, comp);
+              if (order != 0) return order;
 
-              i1 = i11.CompareTo((object) i12, comp);
-              if (i1 < 0) return i1;
-              else if (i1 > 0) return i1;
-
-              FSharpList<SymbolRename> i0522 = renamedSelf.item2;
-              FSharpList<SymbolRename> i0523 = renamedImpl.item2;
-              return i0522.CompareTo((object) i0523, comp);
+              return renamedSelf.item2.CompareTo(renamedImpl.item2, comp);
             // Only Error reaches here. Both sides share tag 5 and carry no fields, so they compare
             // equal.
             default:
@@ -193,7 +169,7 @@ public class ImportSet : IEquatable<ImportSet>, IStructuralEquatable, IComparabl
         return 1;
       }
     } else {
-      if ((ImportSet) obj != null) return -1;
+      if (impl != null) return -1;
       return 0;
     }
   }
@@ -262,44 +238,30 @@ public class ImportSet : IEquatable<ImportSet>, IStructuralEquatable, IComparabl
             case 0:
               ImportSet.Plain plainSelf = (ImportSet.Plain) this;
               ImportSet.Plain plainImpl = (ImportSet.Plain) impl;
-              FSharpList<string> i051 = plainSelf.item;
-              FSharpList<string> i052 = plainImpl.item;
-              return i051.Equals((object) i052, comp);
+              return plainSelf.item.Equals(plainImpl.item, comp);
             case 1:
               ImportSet.Only onlySelf = (ImportSet.Only) this;
               ImportSet.Only onlyImpl = (ImportSet.Only) impl;
-              ImportSet i11 = onlySelf.item1;
-              ImportSet i12 = onlyImpl.item1;
 
               // This short-circuits. The lists are only compared when the inner sets are equal,
               // and the recursion walks the whole chain.
-              if (i11.Equals((object) i12, comp)) {
-                i051 = onlySelf.item2;
-                i052 = onlyImpl.item2;
-                return i051.Equals((object) i052, comp);
+              if (onlySelf.item1.Equals(onlyImpl.item1, comp)) {
+                return onlySelf.item2.Equals(onlyImpl.item2, comp);
               }
               return false;
             case 2:
               ImportSet.Except exceptSelf = (ImportSet.Except) this;
               ImportSet.Except exceptImpl = (ImportSet.Except) impl;
 
-              i11 = exceptSelf.item1;
-              i12 = exceptImpl.item1;
-
-              if (i11.Equals((object) i12, comp)) {
-                i051 = exceptSelf.item2;
-                i052 = exceptImpl.item2;
-                return i051.Equals((object) i052, comp);
+              if (exceptSelf.item1.Equals(exceptImpl.item1, comp)) {
+                return exceptSelf.item2.Equals(exceptImpl.item2, comp);
               }
               return false;
             case 3:
               ImportSet.Prefix prefixSelf = (ImportSet.Prefix) this;
               ImportSet.Prefix prefixImpl = (ImportSet.Prefix) impl;
 
-              i11 = prefixSelf.item1;
-              i12 = prefixImpl.item1;
-
-              if (i11.Equals((object) i12, comp))
+              if (prefixSelf.item1.Equals(prefixImpl.item1, comp))
                 return string.Equals(prefixSelf.item2, prefixImpl.item2);
 
               return false;
@@ -307,13 +269,8 @@ public class ImportSet : IEquatable<ImportSet>, IStructuralEquatable, IComparabl
               ImportSet.Renamed renamedSelf = (ImportSet.Renamed) this;
               ImportSet.Renamed renamedImpl = (ImportSet.Renamed) impl;
 
-              i11 = renamedSelf.item1;
-              i12 = renamedImpl.item1;
-
-              if (i11.Equals((object) i12, comp)) {
-                FSharpList<SymbolRename> i0522 = renamedSelf.item2;
-                FSharpList<SymbolRename> i0523 = renamedImpl.item2;
-                return i0522.Equals((object) i0523, comp);
+              if (renamedSelf.item1.Equals(renamedImpl.item1, comp)) {
+                return renamedSelf.item2.Equals(renamedImpl.item2, comp);
               }
               return false;
             default:
