@@ -89,7 +89,7 @@ namespace Feersum.CompilerServices.Binding {
           if (obj != null) return -1;
           else return 0;
         } else {
-          return this.CompareTo((object)obj, LanguagePrimitives.GenericComparer); 
+          return this.CompareTo(obj, LanguagePrimitives.GenericComparer); 
         }
       }
       /// <summary>

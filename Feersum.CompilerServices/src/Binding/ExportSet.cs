@@ -114,17 +114,13 @@ public abstract class ExportSet : IEquatable<ExportSet>, IStructuralEquatable, I
                     if (this is Plain)
                     {
                         Plain plain = (Plain)this;
-                        Plain plain2 = (Plain)(object)obj;
-                        IComparer genericComparer = LanguagePrimitives.GenericComparer;
+                        Plain plain2 = (Plain)obj;
                         return string.CompareOrdinal(plain.item, plain2.item);
                     }
 
                     Renamed renamed = (Renamed)this;
-                    Renamed renamed2 = (Renamed)(object)obj;
-                    IComparer genericComparer2 = LanguagePrimitives.GenericComparer;
-                    SymbolRename item = renamed.item;
-                    SymbolRename item2 = renamed2.item;
-                    return item.CompareTo(item2, genericComparer2);
+                    Renamed renamed2 = (Renamed)obj;
+                    return renamed.item.CompareTo(renamed2.item, LanguagePrimitives.GenericComparer);
                 }
 
                 // The tags are 0 or 1, so this is always -1 or 1 and cannot overflow.
@@ -161,7 +157,7 @@ public abstract class ExportSet : IEquatable<ExportSet>, IStructuralEquatable, I
         ExportSet exportSet = (ExportSet)obj;
         if (this != null)
         {
-            if ((ExportSet)obj != null)
+            if (exportSet != null)
             {
                 int num = Tag;
                 int num2 = exportSet.Tag;
@@ -170,15 +166,13 @@ public abstract class ExportSet : IEquatable<ExportSet>, IStructuralEquatable, I
                     if (this is Plain)
                     {
                         Plain plain = (Plain)this;
-                        Plain plain2 = (Plain)(object)exportSet;
+                        Plain plain2 = (Plain)exportSet;
                         return string.CompareOrdinal(plain.item, plain2.item);
                     }
 
                     Renamed renamed = (Renamed)this;
-                    Renamed renamed2 = (Renamed)(object)exportSet;
-                    SymbolRename item = renamed.item;
-                    SymbolRename item2 = renamed2.item;
-                    return item.CompareTo(item2, comp);
+                    Renamed renamed2 = (Renamed)exportSet;
+                    return renamed.item.CompareTo(renamed2.item, comp);
                 }
 
                 return num - num2;
@@ -187,7 +181,7 @@ public abstract class ExportSet : IEquatable<ExportSet>, IStructuralEquatable, I
             return 1;
         }
 
-        if ((ExportSet)obj != null)
+        if (exportSet != null)
         {
             return -1;
         }
@@ -212,14 +206,13 @@ public abstract class ExportSet : IEquatable<ExportSet>, IStructuralEquatable, I
                 string obj = plain.item;
                 int num2 = (num << 6) + (num >> 2);
 
-                return ((-1640531527 + ((obj != null) ? (obj?.GetHashCode() ?? 0) : 0)) + num2);
+                return ((-1640531527 + ((obj != null) ? obj.GetHashCode() : 0)) + num2);
             }
 
             Renamed renamed = (Renamed)this;
             num = 1;
-            SymbolRename item = renamed.item;
 
-            return (-1640531527 + (item.GetHashCode(comp) + ((num << 6) + (num >> 2))));
+            return (-1640531527 + (renamed.item.GetHashCode(comp) + ((num << 6) + (num >> 2))));
         }
 
         return 0;
@@ -250,15 +243,13 @@ public abstract class ExportSet : IEquatable<ExportSet>, IStructuralEquatable, I
                 if (this is Plain)
                 {
                     Plain plain = (Plain)this;
-                    Plain other2 = (Plain)(object)other;
+                    Plain other2 = (Plain)other;
                     return string.Equals(plain.item, other2.item);
                 }
 
                 Renamed renamed = (Renamed)this;
-                Renamed renamed2 = (Renamed)(object)other;
-                SymbolRename item = renamed.item;
-                SymbolRename item2 = renamed2.item;
-                return item.Equals(item2, comp);
+                Renamed renamed2 = (Renamed)other;
+                return renamed.item.Equals(renamed2.item, comp);
             }
 
             return false;
@@ -280,12 +271,12 @@ public abstract class ExportSet : IEquatable<ExportSet>, IStructuralEquatable, I
                     if (this is Plain)
                     {
                         Plain plain = (Plain)this;
-                        Plain plain2 = (Plain)(object)obj;
+                        Plain plain2 = (Plain)obj;
                         return string.Equals(plain.item, plain2.item);
                     }
 
                     Renamed renamed = (Renamed)this;
-                    Renamed renamed2 = (Renamed)(object)obj;
+                    Renamed renamed2 = (Renamed)obj;
                     return renamed.item.Equals(renamed2.item);
                 }
 

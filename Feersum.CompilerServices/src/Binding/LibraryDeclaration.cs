@@ -229,14 +229,14 @@ namespace Feersum.CompilerServices.Binding
 		{
 			// Payloads are compared only after the tags match, so each cast reaches the matching
 			// subclass.
-			return (this != null) ? ((!(obj is LibraryDeclaration)) ? false : ((this._tag != ((LibraryDeclaration)obj)._tag) ? false : ((this.Tag != 0) ? ((this.Tag != 1) ? ((this.Tag != 2) ? true : ((LibraryDeclaration.Begin)((object)this)).item.Equals(((LibraryDeclaration.Begin)((object)obj)).item, comp)) : ((LibraryDeclaration.Import)((object)this)).item.Equals(((LibraryDeclaration.Import)((object)obj)).item, comp)) : ((LibraryDeclaration.Export)((object)this)).item.Equals(((LibraryDeclaration.Export)((object)obj)).item, comp)))) : (!(obj is LibraryDeclaration));
+			return (this != null) ? ((!(obj is LibraryDeclaration)) ? false : ((this._tag != ((LibraryDeclaration)obj)._tag) ? false : ((this.Tag != 0) ? ((this.Tag != 1) ? ((this.Tag != 2) ? true : ((LibraryDeclaration.Begin)this).item.Equals(((LibraryDeclaration.Begin)obj).item, comp)) : ((LibraryDeclaration.Import)this).item.Equals(((LibraryDeclaration.Import)obj).item, comp)) : ((LibraryDeclaration.Export)this).item.Equals(((LibraryDeclaration.Export)obj).item, comp)))) : (!(obj is LibraryDeclaration));
 		}
 
 		public bool Equals(LibraryDeclaration obj)
 		{
 			// Payloads are compared with F# equivalence-relation equality, under which NaN equals
 			// itself. A null argument is unequal to any instance.
-			return (this != null) ? ((obj != null) ? ((this._tag != obj._tag) ? false : ((this.Tag != 0) ? ((this.Tag != 1) ? ((this.Tag != 2) ? true : LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<AstNode>>(((LibraryDeclaration.Begin)((object)this)).item, ((LibraryDeclaration.Begin)((object)obj)).item)) : LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<ImportSet>>(((LibraryDeclaration.Import)((object)this)).item, ((LibraryDeclaration.Import)((object)obj)).item)) : LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<ExportSet>>(((LibraryDeclaration.Export)((object)this)).item, ((LibraryDeclaration.Export)((object)obj)).item))) : false) : (obj == null);
+			return (this != null) ? ((obj != null) ? ((this._tag != obj._tag) ? false : ((this.Tag != 0) ? ((this.Tag != 1) ? ((this.Tag != 2) ? true : LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<AstNode>>(((LibraryDeclaration.Begin)this).item, ((LibraryDeclaration.Begin)obj).item)) : LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<ImportSet>>(((LibraryDeclaration.Import)this).item, ((LibraryDeclaration.Import)obj).item)) : LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<ExportSet>>(((LibraryDeclaration.Export)this).item, ((LibraryDeclaration.Export)obj).item))) : false) : (obj == null);
 		}
 
 		public sealed override bool Equals(object obj)

@@ -56,7 +56,7 @@ namespace Feersum.CompilerServices.Binding
 		/// so the subtraction cannot overflow. Only equal tags reach the field-by-field overload. A
 		/// null argument gives 1.
 		/// </summary>
-		public int CompareTo(MacroTemplate obj) => this!=null?obj!=null?((_tag)!=(obj._tag)?(_tag)-(obj._tag):CompareTo((object)obj,LanguagePrimitives.GenericComparer)):(1):  obj!=null?-1:  0;
+		public int CompareTo(MacroTemplate obj) => this!=null?obj!=null?((_tag)!=(obj._tag)?(_tag)-(obj._tag):CompareTo(obj,LanguagePrimitives.GenericComparer)):(1):  obj!=null?-1:  0;
 		/// <summary>
 		/// A non-null argument that is not a MacroTemplate throws InvalidCastException at the cast.
 		/// Null passes the cast and compares as 1.
