@@ -517,30 +517,16 @@ namespace Feersum.CompilerServices.Binding
                         {
                             Literal literal = (Literal)this;
                             num = 2;
-                            int num2 = -1640531527;
-                            int num3 = 0;
-                            object obj = literal.item;
                             // A null name hashes as 0 rather than throwing, so Literal(null) still
                             // hashes as offset + 128.
-                            if (obj != null)
-                            {
-                                num3 = obj.GetHashCode();
-                            }
-                            result = num2 + (num3 + (num << 6) + (num >> 2));
+                            result = -1640531527 + ((literal.item == null ? 0 : literal.item.GetHashCode()) + (num << 6) + (num >> 2));
                             break;
                         }
                     case 3:
                         {
                             Variable variable = (Variable)this;
                             num = 3;
-                            int num2 = -1640531527;
-                            int num4 = 0;
-                            object obj = variable.item;
-                            if (obj != null)
-                            {
-                                num4 = obj.GetHashCode();
-                            }
-                            result = num2 + (num4 + (num << 6) + (num >> 2));
+                            result = -1640531527 + ((variable.item == null ? 0 : variable.item.GetHashCode()) + (num << 6) + (num >> 2));
                             break;
                         }
                     case 4:
