@@ -72,8 +72,8 @@ public class ImportSet : IEquatable<ImportSet>, IStructuralEquatable, IComparabl
   public int Tag { [DebuggerNonUserCode]get { return _tag; } }
   [SpecialName, DebuggerNonUserCode]
   internal object __DebugDisplay() {
-    // This debugger view uses F# structured %A formatting. ToString uses a plain %A format
-    // instead.
+    // This debugger view uses the same F# structured %+A formatting as ToString, in its bounded
+    // %+0.8A form.
     return PrintFormatToString(
       new PrintfFormat<FSharpFunc<ImportSet, string>, Unit, string, string, string>("%+0.8A"))
       .Invoke(this);

@@ -8,8 +8,9 @@ namespace Feersum.Core {
 
 /// <summary>
 /// Every export field stays null until RegisterExports runs, and the Core methods call ListTail,
-/// ListRef, ListCopy, memq, memv and assoc through these fields, so calling any Core method before
-/// registration throws from AsFunction.
+/// ListRef, ListCopy, memq, memv and assoc through these fields, so a Core method that reaches one
+/// of these calls before registration throws from AsFunction. AppendLists and ReverseList call only
+/// their own helpers.
 /// </summary>
 [LispLibrary("feersum","core","lists")]
 public static class ListLibrary
