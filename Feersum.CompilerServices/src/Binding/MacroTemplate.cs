@@ -96,8 +96,9 @@ namespace Feersum.CompilerServices.Binding
 		/// <summary>
 		/// Null and objects of any other type are never equal to a template.
 		/// </summary>
-		public sealed   override bool Equals(object obj) {var other  =obj as MacroTemplate;		   return other                 !=null?		   Equals(other):false;}
-		[System.Diagnostics.DebuggerDisplayAttribute("{__DebugDisplay(),nq}"), System.Diagnostics.DebuggerTypeProxyAttribute(typeof(MacroTemplate.QuotedDebugProxy)),      System.Serializable,System.Runtime.CompilerServices.SpecialName]                                                                                                                    public   class Quoted:MacroTemplate                                                            
+		public sealed override bool Equals(object obj) {var other = obj as MacroTemplate; return other != null ? Equals(other) : false;}
+		[System.Diagnostics.DebuggerDisplayAttribute("{__DebugDisplay(),nq}"), System.Diagnostics.DebuggerTypeProxyAttribute(typeof(MacroTemplate.QuotedDebugProxy)),      System.Serializable,System.Runtime.CompilerServices.SpecialName]
+		public class Quoted : MacroTemplate
 		{	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 			internal readonly AstNode item;
 			[DebuggerNonUserCode]
@@ -107,7 +108,8 @@ namespace Feersum.CompilerServices.Binding
 		/// <summary>
 		/// Holds the name of the pattern variable whose binding replaces this template.
 		/// </summary>
-		[System.Diagnostics.DebuggerDisplayAttribute("{__DebugDisplay(),nq}"), System.Diagnostics.DebuggerTypeProxyAttribute(typeof(MacroTemplate.SubstDebugProxy)),     System.Serializable,System.Runtime.CompilerServices.SpecialName]                                                                                                                    public   class Subst :MacroTemplate                                                            
+		[System.Diagnostics.DebuggerDisplayAttribute("{__DebugDisplay(),nq}"), System.Diagnostics.DebuggerTypeProxyAttribute(typeof(MacroTemplate.SubstDebugProxy)),     System.Serializable,System.Runtime.CompilerServices.SpecialName]
+		public class Subst : MacroTemplate
 		{	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 			internal readonly string item;
 			[DebuggerNonUserCode]
@@ -117,7 +119,8 @@ namespace Feersum.CompilerServices.Binding
 		/// <summary>
 		/// A list template; item1 records where it appeared in the source.
 		/// </summary>
-		[System.Diagnostics.DebuggerDisplayAttribute("{__DebugDisplay(),nq}"), System.Diagnostics.DebuggerTypeProxyAttribute(typeof(MacroTemplate.FormDebugProxy)),     System.Serializable,System.Runtime.CompilerServices.SpecialName]                                                                                                                    public   class Form  :MacroTemplate                                                
+		[System.Diagnostics.DebuggerDisplayAttribute("{__DebugDisplay(),nq}"), System.Diagnostics.DebuggerTypeProxyAttribute(typeof(MacroTemplate.FormDebugProxy)),     System.Serializable,System.Runtime.CompilerServices.SpecialName]
+		public class Form : MacroTemplate
 		{	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 			internal readonly TextLocation item1;
 			[DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -131,7 +134,8 @@ namespace Feersum.CompilerServices.Binding
 		/// A list of elements followed by a tail template, the shape of (a b . rest). Unlike Form,
 		/// it carries no TextLocation of its own.
 		/// </summary>
-		[System.Diagnostics.DebuggerDisplayAttribute("{__DebugDisplay(),nq}"), System.Diagnostics.DebuggerTypeProxyAttribute(typeof(MacroTemplate.DottedFormDebugProxy)), System.Serializable,System.Runtime.CompilerServices.SpecialName]                                                                                                                    public   class DottedForm:MacroTemplate                                                        
+		[System.Diagnostics.DebuggerDisplayAttribute("{__DebugDisplay(),nq}"), System.Diagnostics.DebuggerTypeProxyAttribute(typeof(MacroTemplate.DottedFormDebugProxy)), System.Serializable,System.Runtime.CompilerServices.SpecialName]
+		public class DottedForm : MacroTemplate
 		{	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 			internal readonly FSharpList<MacroTemplateElement> item1;
 			[DebuggerBrowsable(DebuggerBrowsableState.Never)]
