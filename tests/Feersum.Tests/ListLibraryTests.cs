@@ -101,6 +101,9 @@ namespace Feersum.Tests
             Assert.Equal(2, Items(Call(ListLibrary.member, new string("two".ToCharArray()), list)).Length);
             Assert.Equal(3, Items(Call(ListLibrary.member, 1.0, list, Comparer((element, obj) => element is double d && d > (double)obj))).Length);
             Assert.Equal(false, Call(ListLibrary.member, "three", list));
+            var holdsItself = new ConsPair(null, null);
+            holdsItself.Car = holdsItself;
+            Assert.Single(Items(Call(ListLibrary.member, holdsItself, List(holdsItself))));
         }
 
         [Fact]

@@ -32,11 +32,12 @@ namespace Serehfa
         }
 
         /// <summary>
-        /// Also strings of the same text, and pairs whose cars and cdrs are equal.
+        /// Also strings of the same text, and pairs whose cars and cdrs are equal. A pair is equal to
+        /// itself at once, without a walk, so a pair that holds itself compares too.
         /// </summary>
         private static bool IsEqual(object left, object right)
         {
-            if (left is ConsPair l && right is ConsPair r)
+            if (!IsEq(left, right) && left is ConsPair l && right is ConsPair r)
             {
                 return IsEqual(l.Car, r.Car) && IsEqual(l.Cdr, r.Cdr);
             }
