@@ -107,9 +107,9 @@ public abstract class ExportSet : IEquatable<ExportSet>, IStructuralEquatable, I
         {
             if (obj != null)
             {
-                int num = Tag;
-                int num2 = obj.Tag;
-                if (num == num2)
+                int tag = Tag;
+                int otherTag = obj.Tag;
+                if (tag == otherTag)
                 {
                     if (this is Plain)
                     {
@@ -124,7 +124,7 @@ public abstract class ExportSet : IEquatable<ExportSet>, IStructuralEquatable, I
                 }
 
                 // The tags are 0 or 1, so this is always -1 or 1 and cannot overflow.
-                return num - num2;
+                return tag - otherTag;
             }
 
             // A non-null entry sorts after null.
@@ -159,9 +159,9 @@ public abstract class ExportSet : IEquatable<ExportSet>, IStructuralEquatable, I
         {
             if (exportSet != null)
             {
-                int num = Tag;
-                int num2 = exportSet.Tag;
-                if (num == num2)
+                int tag = Tag;
+                int otherTag = exportSet.Tag;
+                if (tag == otherTag)
                 {
                     if (this is Plain)
                     {
@@ -175,7 +175,7 @@ public abstract class ExportSet : IEquatable<ExportSet>, IStructuralEquatable, I
                     return renamed.item.CompareTo(renamed2.item, comp);
                 }
 
-                return num - num2;
+                return tag - otherTag;
             }
 
             return 1;
@@ -199,20 +199,19 @@ public abstract class ExportSet : IEquatable<ExportSet>, IStructuralEquatable, I
     {
         if (this != null)
         {
-            int num = 0;
+            int tag = 0;
             if (this is Plain)
             {
                 Plain plain = (Plain)this;
-                string obj = plain.item;
-                int num2 = (num << 6) + (num >> 2);
+                string name = plain.item;
 
-                return ((-1640531527 + ((obj != null) ? obj.GetHashCode() : 0)) + num2);
+                return ((-1640531527 + ((name != null) ? name.GetHashCode() : 0)) + ((tag << 6) + (tag >> 2)));
             }
 
             Renamed renamed = (Renamed)this;
-            num = 1;
+            tag = 1;
 
-            return (-1640531527 + (renamed.item.GetHashCode(comp) + ((num << 6) + (num >> 2))));
+            return (-1640531527 + (renamed.item.GetHashCode(comp) + ((tag << 6) + (tag >> 2))));
         }
 
         return 0;
@@ -236,15 +235,15 @@ public abstract class ExportSet : IEquatable<ExportSet>, IStructuralEquatable, I
                 return false;
             }
 
-            int num = Tag;
-            int num2 = other.Tag;
-            if (num == num2)
+            int tag = Tag;
+            int otherTag = other.Tag;
+            if (tag == otherTag)
             {
                 if (this is Plain)
                 {
                     Plain plain = (Plain)this;
-                    Plain other2 = (Plain)other;
-                    return string.Equals(plain.item, other2.item);
+                    Plain plain2 = (Plain)other;
+                    return string.Equals(plain.item, plain2.item);
                 }
 
                 Renamed renamed = (Renamed)this;
@@ -264,9 +263,9 @@ public abstract class ExportSet : IEquatable<ExportSet>, IStructuralEquatable, I
         {
             if (obj != null)
             {
-                int num = Tag;
-                int num2 = obj.Tag;
-                if (num == num2)
+                int tag = Tag;
+                int otherTag = obj.Tag;
+                if (tag == otherTag)
                 {
                     if (this is Plain)
                     {
