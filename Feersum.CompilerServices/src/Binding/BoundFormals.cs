@@ -130,9 +130,8 @@ namespace Feersum.CompilerServices.Binding {
                   case 2: {
                           // Fixed names are compared first. The rest name only breaks a tie: (a b
                           // . c) < (a b . d), and (a . z) < (b . a).
-                          var tmp = ((BoundFormals.DottedList)this).item1.CompareTo(((BoundFormals.DottedList)that).item1, comp);
-                          if (tmp < 0) return tmp;
-                          else if (tmp > 0) return tmp;
+                          var order = ((BoundFormals.DottedList)this).item1.CompareTo(((BoundFormals.DottedList)that).item1, comp);
+                          if (order != 0) return order;
                           else return String.CompareOrdinal(((BoundFormals.DottedList)this).item2, ((BoundFormals.DottedList)that).item2);
                       }
 
@@ -153,30 +152,30 @@ namespace Feersum.CompilerServices.Binding {
         public int GetHashCode(IEqualityComparer comp) {
         if (this == null) return 0;
         else {
-          var num = 0;
+          var hash = 0;
           switch(this.Tag) {
             case 0: {
                 var x = ((BoundFormals.Simple)this);
-                num = 0;
-                // num is 0, so the shift terms add nothing: the result is -1640531527 plus the
+                hash = 0;
+                // hash is 0, so the shift terms add nothing: the result is -1640531527 plus the
                 // name's hash, or plus 0 for a null name.
-                return 0 + (-1640531527 + ((num << 6) + (num >> 2) + (x.item == null ? 0 : x.item.GetHashCode())));
+                return -1640531527 + ((hash << 6) + (hash >> 2) + (x.item == null ? 0 : x.item.GetHashCode()));
               }
             case 1: {
                 var x = ((BoundFormals.List)this);
-                num = 1;
-                // num is 1, so (1 << 6) + (1 >> 2) = 64 is added to the list hash and the
+                hash = 1;
+                // hash is 1, so (1 << 6) + (1 >> 2) = 64 is added to the list hash and the
                 // constant.
-                return 0 + (-1640531527 + (x.item.GetHashCode(comp) + ((num << 6) + (num >> 2))));
+                return -1640531527 + (x.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
               }
             case 2: {
                 var x = ((BoundFormals.DottedList)this);
-                num = 2;
-                // The rest name is hashed first with num = 2, giving 128 + constant + name hash.
+                hash = 2;
+                // The rest name is hashed first with hash = 2, giving 128 + constant + name hash.
                 // That result then becomes the seed that is mixed with the list hash below.
                 // Overflow wraps, since C# arithmetic is unchecked by default.
-                num = 0 + (-1640531527 + ((num << 6) + (num >> 2) + (x.item2 == null ? 0 : x.item2.GetHashCode())));
-                return -1640531527 + (x.item1.GetHashCode(comp) + ((num << 6) + (num >> 2)));
+                hash = -1640531527 + ((hash << 6) + (hash >> 2) + (x.item2 == null ? 0 : x.item2.GetHashCode()));
+                return -1640531527 + (x.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
               }
             default: {
                 return 0;
