@@ -175,45 +175,45 @@ public class ImportSet : IEquatable<ImportSet>, IStructuralEquatable, IComparabl
   }
   public int GetHashCode(IEqualityComparer comp) {
     if (this != null) {
-      int res = 0;
+      int hash = 0;
       switch (Tag) {
         case 0:
           ImportSet.Plain plainSelf = (ImportSet.Plain) this;
-          res = 0;
-          // Plain starts with res = 0, so the shift term adds nothing and the hash is -1640531527
+          hash = 0;
+          // Plain starts with hash = 0, so the shift term adds nothing and the hash is -1640531527
           // plus the list hash. A list hash of 7 gives -1640531520. The arithmetic is unchecked,
           // so overflow wraps rather than throws.
-          res = -1640531527 + (plainSelf.item.GetHashCode(comp) + ((res << 6) + (res >> 2)));
-          return res;
+          hash = -1640531527 + (plainSelf.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+          return hash;
         case 1:
           ImportSet.Only onlySelf = (ImportSet.Only) this;
-          res = 1;
-          // The seed is the tag, so two cases with equal payloads still hash differently. With res
+          hash = 1;
+          // The seed is the tag, so two cases with equal payloads still hash differently. With hash
           // = 1 the shift term is (1 << 6) + (1 >> 2) = 64, giving -1640531527 + h(item2) + 64.
           // item1 is folded in after item2, so swapping the two lines changes every hash value.
-          res = -1640531527 + (onlySelf.item2.GetHashCode(comp) + ((res << 6) + (res >> 2)));
-          res = -1640531527 + (onlySelf.item1.GetHashCode(comp) + ((res << 6) + (res >> 2)));
-          return res;
+          hash = -1640531527 + (onlySelf.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+          hash = -1640531527 + (onlySelf.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+          return hash;
         case 2:
           ImportSet.Except exceptSelf = (ImportSet.Except) this;
-          res = 2;
-          res = -1640531527 + (exceptSelf.item2.GetHashCode(comp) + ((res << 6) + (res >> 2)));
-          res = -1640531527 + (exceptSelf.item1.GetHashCode(comp) + ((res << 6) + (res >> 2)));
-          return res;
+          hash = 2;
+          hash = -1640531527 + (exceptSelf.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+          hash = -1640531527 + (exceptSelf.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+          return hash;
         case 3:
           ImportSet.Prefix prefixSelf = (ImportSet.Prefix) this;
-          res = 3;
+          hash = 3;
           // A null prefix hashes as 0. The string's own hash is used here, not comp, and .NET
           // string hashes vary between processes, so these hashes must not be stored across runs.
-          res = -1640531527 + ((prefixSelf.item2 == null ? 0 : prefixSelf.item2.GetHashCode()) + ((res << 6) + (res >> 2)));
-          res = -1640531527 + (prefixSelf.item1.GetHashCode(comp) + ((res << 6) + (res >> 2)));
-          return res;
+          hash = -1640531527 + ((prefixSelf.item2 == null ? 0 : prefixSelf.item2.GetHashCode()) + ((hash << 6) + (hash >> 2)));
+          hash = -1640531527 + (prefixSelf.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+          return hash;
         case 4:
           ImportSet.Renamed renamedSelf = (ImportSet.Renamed) this;
-          res = 4;
-          res = -1640531527 + (renamedSelf.item2.GetHashCode(comp) + ((res << 6) + (res >> 2)));
-          res = -1640531527 + (renamedSelf.item1.GetHashCode(comp) + ((res << 6) + (res >> 2)));
-          return res;
+          hash = 4;
+          hash = -1640531527 + (renamedSelf.item2.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+          hash = -1640531527 + (renamedSelf.item1.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+          return hash;
         default:
           // Error has no fields, so its hash is just its tag, 5.
           return _tag;
