@@ -500,58 +500,58 @@ namespace Feersum.CompilerServices.Binding
         {
             if (this != null)
             {
-                int num = 0;
+                int hash = 0;
                 int result;
                 switch (Tag)
                 {
                     case 0:
                         {
                             Constant constant = (Constant)this;
-                            num = 0;
+                            hash = 0;
                             // With tag 0 both shift terms are zero, so a Constant's hash is just
                             // the constant offset plus its item hash.
-                            result = -1640531527 + (constant.item.GetHashCode(comp) + (num << 6) + (num >> 2));
+                            result = -1640531527 + (constant.item.GetHashCode(comp) + (hash << 6) + (hash >> 2));
                             break;
                         }
                     case 2:
                         {
                             Literal literal = (Literal)this;
-                            num = 2;
+                            hash = 2;
                             // A null name hashes as 0 rather than throwing, so Literal(null) still
                             // hashes as offset + 128.
-                            result = -1640531527 + ((literal.item == null ? 0 : literal.item.GetHashCode()) + (num << 6) + (num >> 2));
+                            result = -1640531527 + ((literal.item == null ? 0 : literal.item.GetHashCode()) + (hash << 6) + (hash >> 2));
                             break;
                         }
                     case 3:
                         {
                             Variable variable = (Variable)this;
-                            num = 3;
-                            result = -1640531527 + ((variable.item == null ? 0 : variable.item.GetHashCode()) + (num << 6) + (num >> 2));
+                            hash = 3;
+                            result = -1640531527 + ((variable.item == null ? 0 : variable.item.GetHashCode()) + (hash << 6) + (hash >> 2));
                             break;
                         }
                     case 4:
                         {
                             Repeat repeat = (Repeat)this;
-                            num = 4;
-                            result = -1640531527 + (repeat.item.GetHashCode(comp) + (num << 6) + (num >> 2));
+                            hash = 4;
+                            result = -1640531527 + (repeat.item.GetHashCode(comp) + (hash << 6) + (hash >> 2));
                             break;
                         }
                     case 5:
                         {
                             Form form = (Form)this;
-                            num = 5;
-                            result = -1640531527 + (form.item.GetHashCode(comp) + (num << 6) + (num >> 2));
+                            hash = 5;
+                            result = -1640531527 + (form.item.GetHashCode(comp) + (hash << 6) + (hash >> 2));
                             break;
                         }
                     case 6:
                         {
                             DottedForm dottedForm = (DottedForm)this;
-                            num = 6;
+                            hash = 6;
                             // Hashes the tail first and reuses the result as the mixing value for
                             // the list. Swapping item1 and item2 here changes every DottedForm
                             // hash.
-                            num = -1640531527 + (dottedForm.item2.GetHashCode(comp) + (num << 6) + (num >> 2));
-                            result = -1640531527 + (dottedForm.item1.GetHashCode(comp) + (num << 6) + (num >> 2));
+                            hash = -1640531527 + (dottedForm.item2.GetHashCode(comp) + (hash << 6) + (hash >> 2));
+                            result = -1640531527 + (dottedForm.item1.GetHashCode(comp) + (hash << 6) + (hash >> 2));
                             break;
                         }
                     // Only Underscore reaches this branch, since it has no fields. It hashes to

@@ -64,26 +64,26 @@ namespace Feersum.CompilerServices.Binding
 		public int CompareTo(object obj) => CompareTo((MacroTemplate)obj);
 		/// <summary>
 		/// Each case first seeds the hash with its tag, then folds in each field using the same mix
-		/// step. Example for Subst: tmp=1, so (1&lt;&lt;6)+(1&gt;&gt;2) = 64+0 = 64, and the string
+		/// step. Example for Subst: hash=1, so (1&lt;&lt;6)+(1&gt;&gt;2) = 64+0 = 64, and the string
 		/// hash plus 64 is added to the constant. For tag 0 both shifts give 0.
 		/// </summary>
 		public int GetHashCode(C.IEqualityComparer comp) {
 			if(this!=null)
 			{
-				var tmp=0;
+				var hash=0;
 				switch(Tag)
 				{
 				// The Subst string is hashed with its own GetHashCode, not with comp. A null name
 				// contributes 0.
-				case 1: {MacroTemplate.Subst  x=(MacroTemplate.Subst) (this);  tmp=1; tmp=unchecked(-1640531527+((x.item==null?0:x.item.GetHashCode())+((tmp<<6)+(tmp>>2))));	   return tmp;}
+				case 1: {MacroTemplate.Subst  x=(MacroTemplate.Subst) (this);  hash=1; hash=unchecked(-1640531527+((x.item==null?0:x.item.GetHashCode())+((hash<<6)+(hash>>2))));	   return hash;}
 				// Form and DottedForm fold item2 into the hash before item1. Swapping the two
 				// steps changes every hash for these cases, so keep the order fixed wherever
 				// hashes are stored or compared.
-				case 2: {MacroTemplate.Form   x=(MacroTemplate.Form)  (this);  tmp=2; tmp=unchecked(-1640531527+(x.item2.GetHashCode(comp)+((tmp<<6)+(tmp>>2)))); tmp=unchecked(-1640531527+(x.item1.GetHashCode(comp)+((tmp<<6)+(tmp>>2))));	   return tmp;}
-				case 3: {MacroTemplate.DottedForm  x=(MacroTemplate.DottedForm) (this);  tmp=3; tmp=unchecked(-1640531527+(x.item2.GetHashCode(comp)+((tmp<<6)+(tmp>>2)))); tmp=unchecked(-1640531527+(x.item1.GetHashCode(comp)+((tmp<<6)+(tmp>>2))));	   return tmp;}
+				case 2: {MacroTemplate.Form   x=(MacroTemplate.Form)  (this);  hash=2; hash=unchecked(-1640531527+(x.item2.GetHashCode(comp)+((hash<<6)+(hash>>2)))); hash=unchecked(-1640531527+(x.item1.GetHashCode(comp)+((hash<<6)+(hash>>2))));	   return hash;}
+				case 3: {MacroTemplate.DottedForm  x=(MacroTemplate.DottedForm) (this);  hash=3; hash=unchecked(-1640531527+(x.item2.GetHashCode(comp)+((hash<<6)+(hash>>2)))); hash=unchecked(-1640531527+(x.item1.GetHashCode(comp)+((hash<<6)+(hash>>2))));	   return hash;}
 				// Tag 0 and any value outside 1..3 land here. The cast throws unless the instance
 				// really is Quoted.
-				default: {MacroTemplate.Quoted x=(MacroTemplate.Quoted)(this);  tmp=0; tmp=unchecked(-1640531527+(x.item.GetHashCode(comp)+((tmp<<6)+(tmp>>2))));	   return tmp;}
+				default: {MacroTemplate.Quoted x=(MacroTemplate.Quoted)(this);  hash=0; hash=unchecked(-1640531527+(x.item.GetHashCode(comp)+((hash<<6)+(hash>>2))));	   return hash;}
 				}
 			}
 			return 0;

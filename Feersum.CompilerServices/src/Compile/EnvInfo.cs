@@ -53,31 +53,31 @@ namespace Feersum.CompilerServices.Compile
 
         public int GetHashCode(System.Collections.IEqualityComparer comp)
         {
-            int num;
+            int hash;
             // The seed is the case tag (0 here, 1 for Link), so a Standard and a Link whose field
             // hashes happen to match still hash differently.
             if (this is Standard standard)
             {
-                num = 0;
+                hash = 0;
                 // Fields are mixed in reverse declaration order (parent, ty, then local).
                 // Reordering these steps changes every hash value, though equal values still hash
                 // alike.
-                num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<EnvInfo>>(comp, standard._parent) + ((num << 6) + (num >> 2)));
-                num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<TypeDefinition>(comp, standard._ty) + ((num << 6) + (num >> 2)));
+                hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<EnvInfo>>(comp, standard._parent) + ((hash << 6) + (hash >> 2)));
+                hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<TypeDefinition>(comp, standard._ty) + ((hash << 6) + (hash >> 2)));
                 // The shifts and additions overflow freely and rely on the default unchecked
                 // wrap-around.
-                num = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<VariableDefinition>(comp, standard._local) + ((num << 6) + (num >> 2)));
-                return num;
+                hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<VariableDefinition>(comp, standard._local) + ((hash << 6) + (hash >> 2)));
+                return hash;
             }
 
             var link = (Link)this;
-            num = 1;
-            // Worked example: with num = 1, the shifted part is (1 << 6) + (1 >> 2) = 64 + 0 = 64,
+            hash = 1;
+            // Worked example: with hash = 1, the shifted part is (1 << 6) + (1 >> 2) = 64 + 0 = 64,
             // so the result is -1640531527 + item hash + 64. Hashing recurses down the whole Link
             // chain. Items are readonly and set at construction, so the chain cannot loop back on
             // itself.
-            num = -1640531527 + (link.item.GetHashCode(comp) + ((num << 6) + (num >> 2)));
-            return num;
+            hash = -1640531527 + (link.item.GetHashCode(comp) + ((hash << 6) + (hash >> 2)));
+            return hash;
         }
 
         /// <summary>
