@@ -1,9 +1,7 @@
-using System;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
 using C = System.Collections;
-using Feersum.CompilerServices.Syntax;
 
 namespace Feersum.CompilerServices.Binding
 {

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Microsoft.FSharp.Core;
-using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 namespace Feersum.CompilerServices.Syntax
 {

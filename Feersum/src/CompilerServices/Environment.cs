@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using Serehfa;
-using System.Numerics;
 namespace Feersum.CompilerServices {
 	public class Environment {
 		public Environment parent;
